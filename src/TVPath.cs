@@ -102,7 +102,7 @@ namespace MyTV
 				        sTVFolder = m_tvSeriesFolders[m_currentSeriesIndex++];
     					
 				        // Takes the last path part, e.g. "Lost_season_02".
-				        sTVShowName = sTVFolder.Substring(sTVFolder.LastIndexOf("\\") + 1);
+				        sTVShowName = Path.GetFileName(sTVFolder);
 				        sLC = sTVShowName.ToLower();
 				        iSeasonOffset = sLC.LastIndexOf("season");
 				        // Drops "season" and the single separator before it, e.g. "Lost_season_02"
