@@ -82,7 +82,7 @@ namespace TvdbLib
 
                     m_languages = new List<TvdbLanguage>();
                     foreach (XElement language in data.Elements("Language"))
-                        m_languages.Add(new TvdbLanguage { Id = (int)language.Element("id"), Name = (string)language.Element("name"), Abbriviation = (string)language.Element("abbreviation") });
+                        m_languages.Add(new TvdbLanguage { Name = (string)language.Element("name"), Abbriviation = (string)language.Element("abbreviation") });
                 }
                 return m_languages;
             }

@@ -3,8 +3,6 @@ namespace TvdbLib.Data
 {
     public class TvdbLanguage
     {
-        public int Id { get; set; }
-
         public string Name { get; set; }
 
         /// <summary>
