@@ -80,8 +80,6 @@ namespace MyTV
         //*****************************************************************************************
         public bool GetTVSeries(out string sTVFolder, out string sTVShowName, out int iSeasonNo, out int iEpisodeNo, out string sResolution, out string sType, out string sMediaFilePath)
         {
-	        int iSeasonOffset;
-	        string sLC;
 	        bool bMulti;
 	        int iNumEp;
             bool bIsSpecial;
@@ -100,20 +98,7 @@ namespace MyTV
 			        try
 			        {
 				        sTVFolder = m_tvSeriesFolders[m_currentSeriesIndex++];
-    					
-				        // Takes the last path part, e.g. "Lost_season_02".
-				        sTVShowName = Path.GetFileName(sTVFolder);
-				        sLC = sTVShowName.ToLower();
-				        iSeasonOffset = sLC.LastIndexOf("season");
-				        // Drops "season" and the single separator before it, e.g. "Lost_season_02"
-				        // becomes "Lost". If "season" is missing, the offset is -1, Substring
-				        // throws, and the folder is skipped.
-				        sTVShowName = sTVShowName.Substring(0, iSeasonOffset - 1);	// Remove _season component
-    		
-				        // Skips "season" plus one separator, so "season_02" parses 2.
-				        if (!Int32.TryParse(sLC.Substring(iSeasonOffset + 7), out iSeasonNo))
-					        throw new Exception("Could not parse season number.");
-
+				        ParseSeasonFolder(sTVFolder, out sTVShowName, out iSeasonNo);
                         break;
 			        }
 			        catch (Exception e)
@@ -145,6 +130,26 @@ namespace MyTV
 	        }
 
 	        return (true);
+        }
+
+        //*****************************************************************************************
+        /// <summary>
+        /// Reads a season folder's path as its show and season; throws when its name doesn't fit.
+        /// </summary>
+        public static void ParseSeasonFolder(string sTVFolder, out string sTVShowName, out int iSeasonNo)
+        {
+	        // Takes the last path part, e.g. "Lost_season_02".
+	        sTVShowName = Path.GetFileName(sTVFolder);
+	        string sLC = sTVShowName.ToLower();
+	        int iSeasonOffset = sLC.LastIndexOf("season");
+	        // Drops "season" and the single separator before it, e.g. "Lost_season_02"
+	        // becomes "Lost". If "season" is missing, the offset is -1, Substring
+	        // throws, and the folder is skipped.
+	        sTVShowName = sTVShowName.Substring(0, iSeasonOffset - 1);	// Remove _season component
+
+	        // Skips "season" plus one separator, so "season_02" parses 2.
+	        if (!Int32.TryParse(sLC.Substring(iSeasonOffset + 7), out iSeasonNo))
+		        throw new Exception("Could not parse season number.");
         }
     }
 }

@@ -258,12 +258,19 @@ namespace MyTV
         {
             foreach (string sFolder in Directory.GetDirectories(sSeriesPath))
             {
-                string sLC = Path.GetFileName(sFolder).ToLower();
-                int iSeasonOffset = sLC.LastIndexOf("season");
+                string sShowName;
                 int iSeasonNo;
 
-                if (iSeasonOffset > 0 && iSeasonOffset + 7 <= sLC.Length && sLC.Substring(0, iSeasonOffset - 1) == m_sShowName.ToLower()
-                    && Int32.TryParse(sLC.Substring(iSeasonOffset + 7), out iSeasonNo) && iSeasonNo == m_iSeason)
+                try
+                {
+                    TVPath.ParseSeasonFolder(sFolder, out sShowName, out iSeasonNo);
+                }
+                catch (Exception)
+                {
+                    continue;   // Not a season folder: TVPath skips it too.
+                }
+
+                if (sShowName == m_sShowName && iSeasonNo == m_iSeason)
                     return (sFolder);
             }
             return (null);
