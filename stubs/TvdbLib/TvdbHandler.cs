@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using TvdbLib.Cache;
 using TvdbLib.Data;
@@ -124,13 +125,15 @@ namespace TvdbLib
         }
 
         /// <summary>
-        /// The series whose name in that language contains sName, ignoring case.
+        /// The series whose name in that language contains sName, ignoring case and the
+        /// characters that are not letters, digits or spaces in both.
         /// </summary>
         public List<TvdbSearchResult> SearchSeries(string sName, TvdbLanguage language)
         {
             List<TvdbSearchResult> results = new List<TvdbSearchResult>();
             string[] folders = Directory.GetDirectories(Path.Combine(Mirror, "series"));
             Array.Sort(folders);
+            string sQuery = Regex.Replace(sName, @"[^\p{L}\p{N} ]", "");
 
             foreach (string sFolder in folders)
             {
@@ -140,7 +143,7 @@ namespace TvdbLib
 
                 XElement series = XElement.Load(sFile).Element("Series");
                 string sSeriesName = (string)series.Element("SeriesName");
-                if (sSeriesName.IndexOf(sName, StringComparison.OrdinalIgnoreCase) >= 0)
+                if (Regex.Replace(sSeriesName, @"[^\p{L}\p{N} ]", "").IndexOf(sQuery, StringComparison.OrdinalIgnoreCase) >= 0)
                     results.Add(new TvdbSearchResult { Id = (int)series.Element("id"), SeriesName = sSeriesName });
             }
             return results;

@@ -116,7 +116,7 @@ namespace MyTV.Tests
         public void Chooser_WritesThePicturePicked()
         {
             string sTVPath = TestData.TVPath("Harbour_season_01/Harbour.S01E01.avi");
-            // Picks the last item each time: the series "Harbour?", then each kind's last picture.
+            // Picks the last item each time: the series "Har:bour", then each kind's last picture.
             for (int i = 0; i < 4; i++)
                 TestData.WhenShown("frmChooser", PickLast);
 

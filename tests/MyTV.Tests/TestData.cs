@@ -25,7 +25,7 @@ namespace MyTV.Tests
 
         /// <summary>
         /// Two series that a search for "Harbour" finds: "Old Harbour" first, with nothing
-        /// else, and "Harbour?", whose name less the bad path characters is "Harbour", with
+        /// else, and "Har:bour", whose name less the bad path characters is "Harbour", with
         /// season 1 of three episodes and all its pictures.
         /// </summary>
         static TestData()
@@ -45,7 +45,7 @@ namespace MyTV.Tests
                     + "</EpisodeName><FirstAired>2001-01-0" + i + "</FirstAired><Overview>Overview " + i + "</Overview><filename>e" + i + ".png</filename></Episode>";
                 Picture(sRoot, "e" + i + ".png", EpisodeImages[i - 1]);
             }
-            Write(sRoot, "series/2/en.xml", "<Data><Series><id>2</id><SeriesName>Harbour?</SeriesName></Series>" + sEpisodes + "</Data>");
+            Write(sRoot, "series/2/en.xml", "<Data><Series><id>2</id><SeriesName>Har:bour</SeriesName></Series>" + sEpisodes + "</Data>");
             Write(sRoot, "series/2/banners.xml", "<Banners>" + Banner("s1.png", "series", "graphical", SeriesBanner1, sRoot)
                 + Banner("s2.png", "series", "graphical", SeriesBanner2, sRoot) + Banner("season.png", "season", "season", SeasonBanner, sRoot, 1)
                 + Banner("f720.png", "fanart", "1280x720", Fanart720, sRoot) + Banner("f1080.png", "fanart", "1920x1080", Fanart1080, sRoot) + "</Banners>");
