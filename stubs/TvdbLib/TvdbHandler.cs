@@ -39,6 +39,11 @@ namespace TvdbLib
         private List<TvdbLanguage> m_languages;
 
         /// <summary>
+        /// The characters that a search leaves out: all but letters, digits and spaces.
+        /// </summary>
+        private static readonly Regex m_notSearched = new Regex(@"[^\p{L}\p{N} ]");
+
+        /// <summary>
         /// The local copy of the service needs no API key.
         /// </summary>
         public TvdbHandler(ICacheProvider cacheProvider, string sApiKey)
@@ -133,7 +138,7 @@ namespace TvdbLib
             List<TvdbSearchResult> results = new List<TvdbSearchResult>();
             string[] folders = Directory.GetDirectories(Path.Combine(Mirror, "series"));
             Array.Sort(folders);
-            string sQuery = Regex.Replace(sName, @"[^\p{L}\p{N} ]", "");
+            string sQuery = m_notSearched.Replace(sName, "");
 
             foreach (string sFolder in folders)
             {
@@ -143,7 +148,7 @@ namespace TvdbLib
 
                 XElement series = XElement.Load(sFile).Element("Series");
                 string sSeriesName = (string)series.Element("SeriesName");
-                if (Regex.Replace(sSeriesName, @"[^\p{L}\p{N} ]", "").IndexOf(sQuery, StringComparison.OrdinalIgnoreCase) >= 0)
+                if (m_notSearched.Replace(sSeriesName, "").IndexOf(sQuery, StringComparison.OrdinalIgnoreCase) >= 0)
                     results.Add(new TvdbSearchResult { Id = (int)series.Element("id"), SeriesName = sSeriesName });
             }
             return results;
