@@ -73,7 +73,9 @@ namespace MyTV
             if (e.Index != -1)
             {
                 // Perform drawing ourselves, must draw correct list item due to logging flicker issue
-                e.Graphics.DrawString((string)m_logListBox.Items[e.Index], new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold), new SolidBrush((bool)m_alLogColours[e.Index] ? Color.Red : Color.Green), e.Bounds);
+                using (Font font = new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold))
+                using (SolidBrush brush = new SolidBrush((bool)m_alLogColours[e.Index] ? Color.Red : Color.Green))
+                    e.Graphics.DrawString((string)m_logListBox.Items[e.Index], font, brush, e.Bounds);
             }
         }
 

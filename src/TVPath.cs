@@ -71,9 +71,8 @@ namespace MyTV
 			if (!File.Exists(sPath + "\\dune_folder.txt") || m_bOverwriteDuneFolderFiles)
 				File.Copy(Constants.DuneFolder1, sPath + "\\dune_folder.txt", m_bOverwriteDuneFolderFiles);
 
-			// The search runs from sPath, not from the series subfolder, so files outside the
-			// series folder are found too.
-			m_MediaFileSearcher = new MediaFileSearcher(sPath, sExts, bRecurse);
+			// The search runs from the series subfolder, so files outside it are not found.
+			m_MediaFileSearcher = new MediaFileSearcher(m_tvSeriesPath, sExts, bRecurse);
 			m_bSeasonFolderProcessing = false;
         }
 

@@ -446,7 +446,8 @@ namespace MyTV
             if (!DotNet35Installed)
             {
                 MessageBox.Show("To use this program, you have to install the .net 3.5 runtime");
-                Application.Exit();
+                // No message loop runs yet, so Application.Exit would not stop it.
+                Environment.Exit(1);
             }
         }
         #endregion Construction
@@ -565,9 +566,11 @@ namespace MyTV
             // the controls belong to the UI thread.
             this.Invoke(EnableScreen);
 
-            // Persists the current settings before the run. This requires m_currentLanguage to be
-            // non-null.
-            SaveSettings();
+            // Persists the current settings before the run, on the UI thread as it reads the text
+            // box. This requires m_currentLanguage to be non-null.
+            this.Invoke(new MethodInvoker(SaveSettings));
+            // The run reads the TV path once, through the UI thread that owns the text box.
+            string strTVPath = (string)this.Invoke(new Func<string>(() => txtTVPath.Text));
 
             Logger.Log("Starting ..", false);
 
@@ -581,7 +584,9 @@ namespace MyTV
             if (hoursSinceUpdate.TotalHours > 24)
             {
                 Logger.Log("Updating Cache, Please Wait ...", false);
-                // Handlers are added each time this branch runs and are never removed here.
+                // Handlers are removed first, so each run adds them once.
+                m_tvdbHandler.UpdateProgressed -= CacheUpdateProgressed;
+                m_tvdbHandler.UpdateFinished -= CacheUpdateFinished;
                 m_tvdbHandler.UpdateProgressed += CacheUpdateProgressed;
                 m_tvdbHandler.UpdateFinished += CacheUpdateFinished;
                 m_tvdbHandler.UpdateAllSeries();
@@ -596,12 +601,12 @@ namespace MyTV
                 if (m_bUseSeasonFolders)
                 {
                     //just enum series folders
-                    TVfiles = new TVPath(txtTVPath.Text,m_sRegEx,out strSeriesPath,out iNoSeriesFolders,m_sTVSeriesFolder);
+                    TVfiles = new TVPath(strTVPath,m_sRegEx,out strSeriesPath,out iNoSeriesFolders,m_sTVSeriesFolder);
                 }
                 else
                 {
                     //enum individual episodes but also calculate tv series folder first 
-                    TVfiles = new TVPath(txtTVPath.Text, m_sRegEx, out strSeriesPath,m_sMediaFileExtensions, m_bRecurseFolders, m_sTVSeriesFolder);
+                    TVfiles = new TVPath(strTVPath, m_sRegEx, out strSeriesPath,m_sMediaFileExtensions, m_bRecurseFolders, m_sTVSeriesFolder);
                 }
             }
             catch (Exception exc)
@@ -623,29 +628,29 @@ namespace MyTV
             if (m_bUseRandomSeriesBanners || m_bOverwriteSeriesBanners)
             {
                 Logger.Log("Purging Series Banners ..", false);
-                Cleanup.PurgeSeriesBanners(txtTVPath.Text);
+                Cleanup.PurgeSeriesBanners(strTVPath);
             }
             if (m_bUseRandomFanArt || m_bOverwriteFanart)
             {
                 Logger.Log("Purging Fan Art ..", false);
-                Cleanup.PurgeFanArt(txtTVPath.Text);
+                Cleanup.PurgeFanArt(strTVPath);
             }
             if (m_bUseRandomSeasonBanners || m_bOverwriteSeasonBanners)
             {
                 Logger.Log("Purging Season Banners ..", false);
-                Cleanup.PurgeSeasonBanners(txtTVPath.Text);
+                Cleanup.PurgeSeasonBanners(strTVPath);
             }
             // Episode banners and synopsis files are purged only when forced overwrite is on;
             // there is no random mode for them.
             if (m_bOverwriteEpisodeBanners)
             {
                 Logger.Log("Purging Episode Banners ..", false);
-                Cleanup.PurgeEpisodeBanners(txtTVPath.Text);
+                Cleanup.PurgeEpisodeBanners(strTVPath);
             }
             if (m_bOverwriteEpisodeSynopsis)
             {
                 Logger.Log("Purging Episode Synopsis Files ..", false);
-                Cleanup.PurgeEpisodeSynopsisFiles(txtTVPath.Text);
+                Cleanup.PurgeEpisodeSynopsisFiles(strTVPath);
             }
 
             // GetTVSeries is evaluated before m_bAbort. After a stop or a fatal error, one more
@@ -673,7 +678,7 @@ namespace MyTV
                 {
                     // The fan art argument is the negation of m_bPreferredFanArtResolution1080, so
                     // it is true when 1080 is not preferred.
-                    TVShow = new TVSeries(txtTVPath.Text, strTVSeriesFolder, m_sRegEx,
+                    TVShow = new TVSeries(strTVPath, strTVSeriesFolder, m_sRegEx,
                                                    m_sBadPathChars, m_bLoadAllEpisodes,  
                                                    m_tvdbHandler, m_currentLanguage,
                                                    !m_bPreferredFanArtResolution1080,
@@ -870,6 +875,7 @@ namespace MyTV
             btnGetTVPath.Enabled = false;
             btnGo.Enabled = false;
             btnStop.Enabled = true;
+            btnClearCache.Enabled = false;
         }
 
         /// <summary>
@@ -881,6 +887,7 @@ namespace MyTV
             btnGetTVPath.Enabled = true;
             btnGo.Enabled = true;
             btnStop.Enabled = false;
+            btnClearCache.Enabled = true;
 
         }
         #endregion Private Methods

@@ -33,6 +33,8 @@ namespace MyTV.Tests
         public void FileMode_ParsesEachFile_AndSkipsNamesThatFail()
         {
             string sTVPath = TestData.TVPath("a/junk.avi", "b/Harbour.S01E03.avi", "c/notes.txt");
+            // Outside the TV folder: not a show's file.
+            TestData.Write(sTVPath, "Films/Harbour.S01E04.avi", "");
             string sTopMediaPath, sFolder, sShow, sResolution, sType, sMediaFile;
             int iSeason, iEpisode;
 
