@@ -557,14 +557,12 @@ namespace MyTV
             int iNoCDs, iEpisode;
             string strVideoResolution, strContainer, strSeriesPath, strEpisodeName;
 
-            // EnableScreen wraps DisableControls and DisableScreen wraps EnableControls. Invoking
-            // EnableScreen therefore locks the inputs, and DisableScreen unlocks them.
-            EnableDisableScreenControls EnableScreen = new EnableDisableScreenControls(DisableControls);
-            EnableDisableScreenControls DisableScreen = new EnableDisableScreenControls(EnableControls);
+            EnableDisableScreenControls DisableScreen = new EnableDisableScreenControls(DisableControls);
+            EnableDisableScreenControls EnableScreen = new EnableDisableScreenControls(EnableControls);
 
             // Control changes go through Invoke because this method runs on the worker thread and
             // the controls belong to the UI thread.
-            this.Invoke(EnableScreen);
+            this.Invoke(DisableScreen);
 
             // Persists the current settings before the run, on the UI thread as it reads the text
             // box. This requires m_currentLanguage to be non-null.
@@ -615,7 +613,7 @@ namespace MyTV
                 // The controls are unlocked again before leaving.
                 MessageBox.Show(exc.Message);
                 Logger.Log("Failed.", true);
-                this.Invoke(DisableScreen);
+                this.Invoke(EnableScreen);
                 return;
             }
 
@@ -789,7 +787,7 @@ namespace MyTV
 
             // Unlocks the inputs again on every path that reaches the end of the run, whether it
             // finished or was aborted.
-            this.Invoke(DisableScreen);
+            this.Invoke(EnableScreen);
         }
 
         /// <summary>
