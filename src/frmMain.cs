@@ -660,15 +660,15 @@ namespace MyTV
                 //the main tv series loop
                 bool bFatalErrorOccurred = false;
 
-                string strRegExArgument = "Processing Series: " + strTVSeriesFolder + " Season: " + iSeason;
+                string strProcessingMessage = "Processing Series: " + strTVSeriesFolder + " Season: " + iSeason;
                 if (!m_bUseSeasonFolders)
                 {
                     // Only file mode yields a single episode with a resolution and container, so
                     // those values are logged only there.
-                    strRegExArgument += " Episode: " + iEpisode + " Resolution: " + strVideoResolution + " Type: " + strContainer;
+                    strProcessingMessage += " Episode: " + iEpisode + " Resolution: " + strVideoResolution + " Type: " + strContainer;
                 }
-                Logger.Log(strRegExArgument, false);
-                Logger.LogToErrFile(strRegExArgument);
+                Logger.Log(strProcessingMessage, false);
+                Logger.LogToErrFile(strProcessingMessage);
                 
                 //we need to control episode processing from here
                 TVSeries TVShow = null ;
