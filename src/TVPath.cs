@@ -100,11 +100,10 @@ namespace MyTV
 				        ParseSeasonFolder(sTVFolder, out sTVShowName, out iSeasonNo);
                         break;
 			        }
-			        catch (Exception e)
+			        catch (Exception)
 			        {
 				        // The reason is discarded; only the folder path is logged, and the loop
 				        // moves on to the next folder.
-				        string sMsg = e.Message;
 				        Logger.Log("Failed to parse: " + sTVFolder + " - skipped.", true);
 			        }
 		        }
