@@ -21,6 +21,6 @@ namespace MyTV
         /// <summary>
         /// Dune folder settings template, copied to the TV path
         /// </summary>
-        public static readonly string DuneFolder1 = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dune_folder.txt");
+        public static readonly string DuneFolderTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "dune_folder.txt");
     }
 }

@@ -46,7 +46,7 @@ namespace MyTV
 			// The copy overwrites an existing file only when m_bOverwriteDuneFolderFiles is true;
 			// otherwise an existing file is kept.
 			if (!File.Exists(sPath + "\\dune_folder.txt") || m_bOverwriteDuneFolderFiles)
-				File.Copy(Constants.DuneFolder1, sPath + "\\dune_folder.txt", m_bOverwriteDuneFolderFiles);
+				File.Copy(Constants.DuneFolderTemplate, sPath + "\\dune_folder.txt", m_bOverwriteDuneFolderFiles);
 
 			m_bSeasonFolderProcessing = true;
         }
@@ -69,7 +69,7 @@ namespace MyTV
 			sTopMediaPath = m_tvSeriesPath;
 
 			if (!File.Exists(sPath + "\\dune_folder.txt") || m_bOverwriteDuneFolderFiles)
-				File.Copy(Constants.DuneFolder1, sPath + "\\dune_folder.txt", m_bOverwriteDuneFolderFiles);
+				File.Copy(Constants.DuneFolderTemplate, sPath + "\\dune_folder.txt", m_bOverwriteDuneFolderFiles);
 
 			// The search runs from the series subfolder, so files outside it are not found.
 			m_MediaFileSearcher = new MediaFileSearcher(m_tvSeriesPath, sExts, bRecurse);
